@@ -2,7 +2,6 @@ using System;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Text.Style;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
@@ -12,7 +11,6 @@ using Google.Android.Material.TextField;
 using AndroidX.Navigation;
 using BradeLia.Droid.Modules.PublicZone.ReverseMerge.IView;
 using BaseFragment = BradeLia.Droid.Modules.Core.BaseFragment;
-using static Android.Graphics.PorterDuff;
 
 namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
 {

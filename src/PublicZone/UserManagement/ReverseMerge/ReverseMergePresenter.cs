@@ -14,7 +14,6 @@ using BradeLia.Droid.Modules.Core;
 using BradeLia.Droid.Modules.PublicZone.ReverseMerge.IView;
 using BradeLia.Droid.Modules.SSLExceptionManager;
 using BradeLia.Droid.Modules.Utils;
-using BradeLia.Droid.Modules.Utils.Dialogs;
 using Java.Lang;
 using Newtonsoft.Json;
 using Plugin.Connectivity;

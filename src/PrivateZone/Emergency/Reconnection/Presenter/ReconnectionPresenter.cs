@@ -9,7 +9,6 @@ using Bussines.Facade;
 using Common.functions;
 using Data.models.Home;
 using Data.models.Request.Case.Create;
-using Data.models.Request.CooperationCodes;
 using Data.models.Response.Case.Create;
 using Data.models.Response.Case.Retrieve;
 using Data.models.Response.Supply.Retrive;

@@ -1,0 +1,7 @@
+namespace Data.models.Response.Case.Create
+{
+    public class NewRequestEmergenciesResponse
+    {
+        public NewRequestEmergenciesBody Body { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Data.models.Response.Client
+{
+    public class ListadoCliente
+    {
+        public string Nombre { get; set; }
+        public string Email { get; set; }
+        public string TelefonoPreferente { get; set; }
+        public string TelefonoSecundario { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Data.models.Response.Supply.Retrive
+{
+    public class SuppliesResponse
+    {
+        public SuppliesBody Body { get; set; }
+    }
+}
