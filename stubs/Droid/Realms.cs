@@ -53,7 +53,7 @@ namespace Realms
             try { action(); }
             finally { writing = false; }
             foreach (var (type, list) in lists) document[type.Name] = JsonSerializer.SerializeToNode(list, list.GetType(), options);
-            File.WriteAllText(FilePath, document.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+            File.WriteAllText(FilePath, document.ToJsonString(new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         }
 
         public void Dispose() { }

@@ -53,8 +53,8 @@ namespace BradeLia.Droid.Tests
             realm.Write(() =>
             {
                 foreach (var number in supplies)
-                    realm.Add(new ListaSuministro { CodigoSuministro = number, Direccion = "RUA " + number, CodigoMunicipio = "3304557" });
-                realm.Add(new SupplyPrincipal { CodigoSuministro = supplies[0], Direccion = "RUA " + supplies[0], CodigoMunicipio = "3304557" });
+                    realm.Add(new ListaSuministro { CodigoSuministro = number, Direccion = "AV. BRASIL, " + number, CodigoMunicipio = "3304557" });
+                realm.Add(new SupplyPrincipal { CodigoSuministro = supplies[0], Direccion = "AV. BRASIL, " + supplies[0], CodigoMunicipio = "3304557" });
                 realm.Add(new UserSession { Username = "maria@example.com", userData = new GetProfileBody { Nombre = "Maria", ApellidoPaterno = "Silva", IdCliente = "12345678909", Email = "maria@example.com" } });
             });
         }

@@ -1,3 +1,5 @@
+using Common.functions;
+using Data.models.Home;
 using StandIn;
 using Xunit;
 using static BradeLia.Droid.Tests.Device;
@@ -11,15 +13,72 @@ namespace BradeLia.Droid.Tests
         public void GuestPicksASupplyAndGoesOnToPayment()
         {
             EmptyPhone();
+            File.WriteAllText(Path.Combine(Storage.Dir, "preferences.json"), "{\"3001002\": \"Casa da praia\"}");
             Start("SuppliesFragment", ("ORIGIN", "PUBLIC_PAYMENT"), ("CLIENT_ID", "123.456.789-09"));
+            // The backend lists 3001001 twice: the repeat is dropped.
             Assert.Contains("[1]", Phone.Render());
             Assert.DoesNotContain("[2]", Phone.Render());
+            Assert.Contains("sms_supply_address_titulo_tv TextView \"Casa da praia\"", Phone.Render());
 
             Phone.Pick("fsse_supply_recycler", 1);
 
             Assert.Equal("paymentSummaryFragment", Phone.Screen);
             Assert.Equal("3001002", Phone.Arguments.GetString("SUPPLY_NUMBER"));
             Assert.Equal("123.456.789-09", Phone.Arguments.GetString("CLIENT_ID"));
+        }
+
+        [Fact]
+        public void SignedInPickBecomesTheOneMainSupplyBeforeTheReportOpens()
+        {
+            SignedIn("3001001", "3001002");
+            Start("SuppliesFragment", ("ORIGIN", "PRIVATE_REPORT_NO_LIGHT"));
+
+            Phone.Pick("fsse_supply_recycler", 1);
+
+            Assert.Equal("reportNoLightFragment", Phone.Screen);
+            Assert.Equal("3001002", Assert.Single(DataManager.RealmInstance.All<SupplyPrincipal>()).CodigoSuministro);
+            Phone.Tap("btnMessageDialogConfirm");
+            Assert.Equal("Av Brasil, 3001002", Text("addressTextView"));
+            Assert.Equal("Instalação: 3001002", Text("clientTextView"));
+        }
+
+        [Fact]
+        public void ASingleSupplyIsPickedAtOnceExceptWhereTheListIsToBeSeen()
+        {
+            EmptyPhone();
+            Start("SuppliesFragment", ("ORIGIN", "PUBLIC_REPORT_NO_LIGHT"), ("CLIENT_ID", "98765432100"));
+            Assert.Equal("reportNoLightFragment", Phone.Screen);
+            Assert.Equal("Instalação: 3002001", Text("clientTextView"));
+
+            SignedIn("3001001");
+            Start("SuppliesFragment", ("ORIGIN", "SELECT_SUPPLY"));
+            Assert.Equal("fragmentSelectSupplies", Phone.Screen);
+            Assert.Equal("Instalação: 3001001", Text("sms_number_tv"));
+        }
+
+        [Fact]
+        public void NoSuppliesShowsTheFailState()
+        {
+            EmptyPhone();
+            Start("SuppliesFragment", ("ORIGIN", "PUBLIC_PAYMENT"), ("CLIENT_ID", "111.444.777-35"));
+            Assert.Equal("Não foi possível carregar. Tente mais tarde.", Text("view_state_fail_message"));
+
+            EmptyPhone();
+            Start("SuppliesFragment", ("ORIGIN", "MY_EVVANIX"));
+            Assert.Equal("Não foi possível carregar. Tente mais tarde.", Text("view_state_fail_message"));
+        }
+
+        [Fact]
+        public void ACompanyDocumentSignsUpOnTheWeb()
+        {
+            EmptyPhone();
+            var printed = new List<string>();
+            Phone.Print = printed.Add;
+            Start("SuppliesFragment", ("ORIGIN", "SEARCH_SUPPLY"), ("CLIENT_ID", "11222333000181"));
+            Phone.Print = Console.WriteLine;
+
+            Assert.Equal("fragmentSelectSupplies", Phone.Screen);
+            Assert.StartsWith("browser: https://www.utility-portal.example/pt/servico/cadastre-se.html", Assert.Single(printed));
         }
     }
 }
