@@ -1,6 +1,7 @@
 // The backend stand-in: ASP.NET Core minimal API over the utility's services that the app calls, with
 // state in memory seeded from data.json. Every answer is computed from the request and that state.
 using System.Text.Json;
+using System.Text.Json.Nodes;
 
 namespace Server
 {
@@ -27,6 +28,37 @@ namespace Server
                     : Results.Ok(new { StatusCode = 0, Body = new { ListaSuministro = supplies.Select(s => new { s.CodigoSuministro, s.Direccion, s.CodigoMunicipio }) } });
             });
 
+            var cases = new List<Case>();
+            var caseNumbers = 2026000000;
+
+            // Emergencies: a known outage of the supply's municipality ("00-05"), a case already open
+            // for the supply ("00-03"), an unknown supply ("00-02"), else a new case ("00-01").
+            app.MapPost("/cases/emergency", (JsonObject request) =>
+            {
+                var supply = data.Supplies.FirstOrDefault(s => s.CodigoSuministro == (string)request["NumeroSuministro"]);
+                var outage = data.Outages.FirstOrDefault(o => o.CodigoMunicipio == supply?.CodigoMunicipio);
+                string code = supply == null ? "00-02" : outage != null ? "00-05"
+                    : cases.Any(c => c.Type == "emergency" && c.Supply == supply.CodigoSuministro) ? "00-03" : "00-01";
+                string number = null;
+                if (code == "00-01")
+                {
+                    number = (++caseNumbers).ToString();
+                    cases.Add(new Case { Number = number, Type = "emergency", Supply = supply.CodigoSuministro, Opened = DateTime.Now, Request = request });
+                }
+                return Results.Ok(new { StatusCode = 0, Body = new { CodigoResultado = code, NumeroCaso = number, outage?.TiempoEstNorm } });
+            });
+
+            // A case and its request; an emergency is expected to be solved four hours after it opened.
+            app.MapGet("/cases/{number}", (string number) =>
+            {
+                var found = cases.FirstOrDefault(c => c.Number == number);
+                var requests = found == null ? new object[0] : new object[]
+                {
+                    new { NumeroCaso = number, FechaEsperadaResolucion = found.Opened.AddHours(4).ToString("dd/MM/yyyy HH:mm"), Solicitud = found.Request }
+                };
+                return Results.Ok(new { StatusCode = 0, Body = new { CodigoResultado = found == null ? "1" : "0", ListaSolicitud = requests } });
+            });
+
             return app;
         }
     }
@@ -34,6 +66,22 @@ namespace Server
     public class Data
     {
         public List<Supply> Supplies { get; set; }
+        public List<Outage> Outages { get; set; }
+    }
+
+    public class Outage
+    {
+        public string CodigoMunicipio { get; set; }
+        public string TiempoEstNorm { get; set; }
+    }
+
+    public class Case
+    {
+        public string Number { get; set; }
+        public string Type { get; set; }
+        public string Supply { get; set; }
+        public DateTime Opened { get; set; }
+        public JsonObject Request { get; set; }
     }
 
     public class Supply

@@ -29,6 +29,10 @@ namespace BradeLia.Droid.Tests
         }
 
         public Backend() => _ = server;
+
+        /// <summary>What the backend holds at that path, to see what the app sent it.</summary>
+        public static System.Text.Json.Nodes.JsonNode Get(string path) =>
+            System.Text.Json.Nodes.JsonNode.Parse(new HttpClient().GetStringAsync(server.Urls.First() + "/" + path).Result);
     }
 
     /// <summary>Opens screens on the stand-in phone with an empty data folder, or one seeded as the home screen leaves it.</summary>
