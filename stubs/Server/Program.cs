@@ -59,6 +59,30 @@ namespace Server
                 return Results.Ok(new { StatusCode = 0, Body = new { CodigoResultado = found == null ? "1" : "0", ListaSolicitud = requests } });
             });
 
+            app.MapGet("/supplies/{number}", (string number) =>
+            {
+                var supply = data.Supplies.FirstOrDefault(s => s.CodigoSuministro == number);
+                return supply == null
+                    ? Results.NotFound(new { message = "Instalação não encontrada." })
+                    : Results.Ok(new { StatusCode = 0, Body = new { supply.EstadoSuministro } });
+            });
+
+            // Reconnections answer with the app's ReconnectionStatusCode: 0 executed (a new case), 1 one
+            // already open, 66 a connected supply, 99 an unknown supply.
+            app.MapPost("/cases/reconnection", (JsonObject request) =>
+            {
+                var supply = data.Supplies.FirstOrDefault(s => s.CodigoSuministro == (string)request["NumeroSuministro"]);
+                int status = supply == null ? 99 : supply.EstadoSuministro == "0" ? 66
+                    : cases.Any(c => c.Type == "reconnection" && c.Supply == supply.CodigoSuministro) ? 1 : 0;
+                string number = null;
+                if (status == 0)
+                {
+                    number = (++caseNumbers).ToString();
+                    cases.Add(new Case { Number = number, Type = "reconnection", Supply = supply.CodigoSuministro, Opened = DateTime.Now, Request = request });
+                }
+                return Results.Ok(new { StatusCode = status, Body = new { NumeroCaso = number } });
+            });
+
             return app;
         }
     }

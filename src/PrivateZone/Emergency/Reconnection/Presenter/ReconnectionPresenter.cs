@@ -70,9 +70,6 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.Reconnection.Presenter
                         switch (body.EstadoSuministro)
                         {
                             case "0":
-                                // Status code 66 is passed to ReconnectionPaymentConfiguration,
-                                // which throws unless 66 equals one of the three handled
-                                // ReconnectionStatusCode values.
                                 View?.NavigateToFinishProcess(ReconnectionPaymentConfiguration(66));
                                 break;
                             case "1":
