@@ -83,6 +83,11 @@ namespace Server
                 return Results.Ok(new { StatusCode = status, Body = new { NumeroCaso = number } });
             });
 
+            app.MapGet("/supplies/{number}/consumption", (string number) =>
+                data.Consumption.TryGetValue(number, out var months)
+                    ? Results.Ok(new { StatusCode = 0, Body = new { Lista = months } })
+                    : Results.NotFound(new { message = "Instalação não encontrada." }));
+
             return app;
         }
     }
@@ -91,6 +96,7 @@ namespace Server
     {
         public List<Supply> Supplies { get; set; }
         public List<Outage> Outages { get; set; }
+        public Dictionary<string, List<JsonObject>> Consumption { get; set; }
     }
 
     public class Outage
