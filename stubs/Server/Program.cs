@@ -88,6 +88,42 @@ namespace Server
                     ? Results.Ok(new { StatusCode = 0, Body = new { Lista = months } })
                     : Results.NotFound(new { message = "Instalação não encontrada." }));
 
+            app.MapGet("/clients/{document}", (string document) =>
+                Results.Ok(new { ListadoCliente = data.Clients.Where(c => c.Document == document) }));
+
+            app.MapGet("/consents", () => Results.Ok(new { data.Consents }));
+
+            // A new unified account, unless its e-mail already has one.
+            app.MapPost("/users", (JsonObject user) =>
+            {
+                var email = (string)user["Email"];
+                if (data.Accounts.Any(a => a.email == email || a.username == email))
+                    return Results.Conflict(new { message = "Já existe uma conta com este e-mail." });
+                var account = new Account { username = email, email = email, password = (string)user["Password"], personalId = (string)user["NumeroDocumento"], personalIdCountry = "BR", isEvvanixId = true };
+                data.Accounts.Add(account);
+                return Results.Ok(new { account.email, account.personalId, account.personalIdCountry });
+            });
+
+            // One-time codes go out by e-mail; here they are printed on the console.
+            var codes = new Dictionary<string, string>();
+            app.MapPost("/otp/send", (JsonObject request) =>
+            {
+                var email = (string)request["email"];
+                if (string.IsNullOrEmpty(email)) return Results.BadRequest(new { message = "Informe o e-mail." });
+                codes[email] = Random.Shared.Next(0, 1000000).ToString("D6");
+                Console.WriteLine($"Código ({request["type"]}) para {email}: {codes[email]}");
+                return Results.Ok(new { success = true });
+            });
+
+            app.MapPost("/otp/verify", (JsonObject request) =>
+            {
+                var email = (string)request["email"];
+                if (email == null || !codes.TryGetValue(email, out var code) || code != (string)request["code"])
+                    return Results.BadRequest(new { message = "Código inválido." });
+                codes.Remove(email);
+                return Results.Ok(new { success = true });
+            });
+
             return app;
         }
     }
@@ -97,12 +133,36 @@ namespace Server
         public List<Supply> Supplies { get; set; }
         public List<Outage> Outages { get; set; }
         public Dictionary<string, List<JsonObject>> Consumption { get; set; }
+        public List<Client> Clients { get; set; }
+        public List<JsonObject> Consents { get; set; }
+        public List<Account> Accounts { get; set; }
     }
 
     public class Outage
     {
         public string CodigoMunicipio { get; set; }
         public string TiempoEstNorm { get; set; }
+    }
+
+    public class Client
+    {
+        public string Document { get; set; }
+        public string Nombre { get; set; }
+        public string Email { get; set; }
+        public string TelefonoPreferente { get; set; }
+        public string TelefonoSecundario { get; set; }
+    }
+
+    public class Account
+    {
+        public string username { get; set; }
+        public string email { get; set; }
+        public string password { get; set; }
+        public string legacyChannel { get; set; }
+        public string personalId { get; set; }
+        public string personalIdCountry { get; set; }
+        public bool isEvvanixId { get; set; }
+        public string migrationToken { get; set; }
     }
 
     public class Case

@@ -63,6 +63,17 @@ namespace BradeLia.Droid.Tests
             });
         }
 
+        /// <summary>The one-time code that the backend printed, in place of an e-mail, while the action ran.</summary>
+        public static string CodeSentBy(Action action)
+        {
+            var console = Console.Out;
+            var printed = new StringWriter();
+            Console.SetOut(printed);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return System.Text.RegularExpressions.Regex.Match(printed.ToString(), @": (\d{6})").Groups[1].Value;
+        }
+
         public static string Text(string id) => StandIn.Phone.Find<Android.Widget.TextView>(id).Text;
     }
 }

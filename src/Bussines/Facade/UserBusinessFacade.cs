@@ -44,7 +44,7 @@ namespace Bussines.Facade
 
         public Task<ServiceResponse> GetClient(string documentNumber)
         {
-            return ServiceClient.Get<ClientResponse>("clients/" + Uri.EscapeDataString(documentNumber));
+            return ServiceClient.Get<ClientResponse>("clients/" + Uri.EscapeDataString(documentNumber ?? ""));
         }
 
         public Task<ServiceResponse> RetrieveConsents()
