@@ -40,8 +40,8 @@ namespace StandIn
         internal static Context AppContext { get; } = new();
         internal static Activity CurrentActivity => activities.Count > 0 ? activities[^1].activity : Host;
 
-        /// <summary>Where the phone prints what it has no screen for (a browser's address).</summary>
-        public static Action<string> Print { get; set; } = Console.WriteLine;
+        /// <summary>Prints what the phone has no screen for (a browser's address).</summary>
+        internal static void Print(string line) => Console.WriteLine(line);
 
         public static void Init(Type resourceClass, string resourcesDir)
         {

@@ -124,6 +124,40 @@ namespace Server
                 return Results.Ok(new { success = true });
             });
 
+            // The unified account of a customer: the one already there, else the old account just
+            // confirmed, which becomes it.
+            static string EvvanixId(Account unified) => "evx-" + unified.personalId;
+            app.MapPost("/users/reverse-merge", (JsonObject request) =>
+            {
+                var old = data.Accounts.FirstOrDefault(a => !a.isEvvanixId && a.username == (string)request["username"] && a.legacyChannel == (string)request["channel"]);
+                if (old == null || old.migrationToken != (string)request["token"])
+                    return Results.NotFound(new { message = "Não encontramos esta conta para migrar." });
+                if (old.password != (string)request["password"])
+                    return Results.Json(new { message = "Senha incorreta. Tente de novo." }, statusCode: 401);
+                var unified = data.Accounts.FirstOrDefault(a => a.isEvvanixId && a.personalId == old.personalId) ?? old;
+                unified.isEvvanixId = true;
+                return Results.Ok(new { evvanixId = EvvanixId(unified), accessToken = Guid.NewGuid().ToString("N") });
+            });
+
+            app.MapGet("/users/accounts", (string email, string personalId) => Results.Ok(new
+            {
+                Users = data.Accounts.Where(a => a.email == email || a.personalId == personalId)
+                    .Select(a => new { a.isEvvanixId, usernames = new { email = a.username }, a.legacyChannel })
+            }));
+
+            app.MapPost("/users/{evvanixId}/notify-migration", (string evvanixId) =>
+                data.Accounts.Any(a => a.isEvvanixId && EvvanixId(a) == evvanixId)
+                    ? Results.Ok(new { success = true })
+                    : Results.NotFound(new { message = "Conta não encontrada." }));
+
+            app.MapGet("/users/search", (string email) =>
+            {
+                var found = data.Accounts.Where(a => a.isEvvanixId && (a.email == email || a.username == email)).ToList();
+                return found.Count == 0
+                    ? Results.NotFound(new { message = "Conta não encontrada." })
+                    : Results.Ok(new { accounts = found.Select(a => new { a.email, a.personalId, a.personalIdCountry }) });
+            });
+
             return app;
         }
     }

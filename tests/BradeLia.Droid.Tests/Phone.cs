@@ -63,16 +63,19 @@ namespace BradeLia.Droid.Tests
             });
         }
 
-        /// <summary>The one-time code that the backend printed, in place of an e-mail, while the action ran.</summary>
-        public static string CodeSentBy(Action action)
+        /// <summary>What the phone (a browser's address) and the backend (a one-time code) printed while the action ran.</summary>
+        public static string Printed(Action action)
         {
             var console = Console.Out;
             var printed = new StringWriter();
             Console.SetOut(printed);
             try { action(); }
             finally { Console.SetOut(console); }
-            return System.Text.RegularExpressions.Regex.Match(printed.ToString(), @": (\d{6})").Groups[1].Value;
+            return printed.ToString();
         }
+
+        public static string CodeSentBy(Action action) =>
+            System.Text.RegularExpressions.Regex.Match(Printed(action), @": (\d{6})").Groups[1].Value;
 
         public static string Text(string id) => StandIn.Phone.Find<Android.Widget.TextView>(id).Text;
     }

@@ -72,13 +72,10 @@ namespace BradeLia.Droid.Tests
         public void ACompanyDocumentSignsUpOnTheWeb()
         {
             EmptyPhone();
-            var printed = new List<string>();
-            Phone.Print = printed.Add;
-            Start("SuppliesFragment", ("ORIGIN", "SEARCH_SUPPLY"), ("CLIENT_ID", "11222333000181"));
-            Phone.Print = Console.WriteLine;
+            var printed = Printed(() => Start("SuppliesFragment", ("ORIGIN", "SEARCH_SUPPLY"), ("CLIENT_ID", "11222333000181")));
 
             Assert.Equal("fragmentSelectSupplies", Phone.Screen);
-            Assert.StartsWith("browser: https://www.utility-portal.example/pt/servico/cadastre-se.html", Assert.Single(printed));
+            Assert.StartsWith("browser: https://www.utility-portal.example/pt/servico/cadastre-se.html", printed);
         }
     }
 }

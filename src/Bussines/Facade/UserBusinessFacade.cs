@@ -39,7 +39,7 @@ namespace Bussines.Facade
 
         public Task<ServiceResponse> SearchAccountInfo(string email, string personalId, string phone, string countryCode)
         {
-            return ServiceClient.Get<SearchAccountResponse>($"users/search?email={Uri.EscapeDataString(email)}&personalId={Uri.EscapeDataString(personalId)}&phone={Uri.EscapeDataString(phone)}&country={countryCode}");
+            return ServiceClient.Get<SearchAccountResponse>($"users/search?email={Uri.EscapeDataString(email)}&country={countryCode}");
         }
 
         public Task<ServiceResponse> GetClient(string documentNumber)
