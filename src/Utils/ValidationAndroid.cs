@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using Android.App;
 using Bussines.Base;

@@ -95,14 +95,10 @@ namespace Android.Graphics
 {
     public readonly struct Color
     {
-        public readonly int Argb;
-        public Color(int argb) { Argb = argb; }
+        readonly uint argb;
+        Color(uint argb) { this.argb = argb; }
         public static readonly Color Transparent = new(0);
-        internal static Color Parse(string hex)
-        {
-            var v = Convert.ToUInt32(hex.TrimStart('#'), 16);
-            return new Color((int)(hex.Length <= 7 ? v | 0xFF000000 : v));
-        }
+        internal static Color Parse(string hex) => new(Convert.ToUInt32(hex.TrimStart('#'), 16) | (hex.Length <= 7 ? 0xFF000000 : 0));
     }
 }
 
@@ -148,8 +144,7 @@ namespace Android.Content.Res
 
     public class ColorStateList : Java.Lang.Object
     {
-        public ColorStateList(Color color) { DefaultColor = color.Argb; }
-        public int DefaultColor { get; }
+        public ColorStateList(Color color) { }
     }
 }
 

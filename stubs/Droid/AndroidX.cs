@@ -249,7 +249,7 @@ namespace Fr.Ganfra.MaterialSpinner
         {
             if (reported == selected) return;
             reported = selected;
-            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(selected));
+            ItemSelected?.Invoke(this, new ItemSelectedEventArgs());
         }
 
         internal string SelectedText => selected >= 0 && Adapter != null ? Adapter.Items[selected] : null;

@@ -36,7 +36,7 @@ namespace StandIn
         static readonly TimeSpan idleLimit = TimeSpan.FromSeconds(30);
 
         public static Assembly App { get; private set; }
-        public static HostActivity Host { get; private set; }
+        internal static HostActivity Host { get; private set; }
         internal static Context AppContext { get; } = new();
         internal static Activity CurrentActivity => activities.Count > 0 ? activities[^1].activity : Host;
 

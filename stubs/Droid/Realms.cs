@@ -9,7 +9,7 @@ namespace Realms
 {
     public abstract class RealmObject { }
 
-    public class Realm : IDisposable
+    public class Realm
     {
         static readonly JsonSerializerOptions options = new() { IncludeFields = true };
         readonly JsonObject document;
@@ -34,7 +34,7 @@ namespace Realms
 
         public IQueryable<T> All<T>() where T : RealmObject => Of<T>().AsQueryable();
 
-        public T Add<T>(T obj, bool update = false) where T : RealmObject
+        public T Add<T>(T obj) where T : RealmObject
         {
             if (!writing) throw new InvalidOperationException("Cannot modify managed objects outside of a write transaction.");
             Of<T>().Add(obj);
@@ -55,7 +55,5 @@ namespace Realms
             foreach (var (type, list) in lists) document[type.Name] = JsonSerializer.SerializeToNode(list, list.GetType(), options);
             File.WriteAllText(FilePath, document.ToJsonString(new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         }
-
-        public void Dispose() { }
     }
 }

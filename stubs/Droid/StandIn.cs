@@ -1,5 +1,4 @@
 // Stand-in phone internals: Android's main looper, its resource tables and the phone's data folder.
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
@@ -21,10 +20,6 @@ namespace StandIn
         {
             lock (gate) { queue.Enqueue((d, state)); Monitor.PulseAll(gate); }
         }
-
-        public override void Send(SendOrPostCallback d, object state) => d(state);
-
-        public override SynchronizationContext CreateCopy() => this;
 
         public override void OperationStarted() => Interlocked.Increment(ref operations);
 

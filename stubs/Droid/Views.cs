@@ -45,11 +45,7 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
-        public class FocusChangeEventArgs : EventArgs
-        {
-            public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
-            public bool HasFocus { get; }
-        }
+        public class FocusChangeEventArgs : EventArgs { }
 
         public interface IOnKeyListener { }
 
@@ -78,8 +74,8 @@ namespace Android.Views
             var old = focused;
             if (old == view) return;
             focused = view;
-            old?.FocusChange?.Invoke(old, new FocusChangeEventArgs(false));
-            view?.FocusChange?.Invoke(view, new FocusChangeEventArgs(true));
+            old?.FocusChange?.Invoke(old, new FocusChangeEventArgs());
+            view?.FocusChange?.Invoke(view, new FocusChangeEventArgs());
         }
 
         internal static void ResetFocus() => focused = null;
@@ -222,17 +218,13 @@ namespace Android.Widget
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
             }
         }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; }
-        }
+        public class CheckedChangeEventArgs : EventArgs { }
 
         /// <summary>A tap toggles the box before the click listener runs, as on Android.</summary>
         public override bool PerformClick()
@@ -254,7 +246,6 @@ namespace Android.Widget
 
     public class LinearLayout : ViewGroup
     {
-        public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -281,11 +272,7 @@ namespace Android.Widget
     {
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public class ItemSelectedEventArgs : EventArgs
-        {
-            public ItemSelectedEventArgs(int position) { Position = position; }
-            public int Position { get; }
-        }
+        public class ItemSelectedEventArgs : EventArgs { }
     }
 
     public class AutoCompleteTextView : EditText
@@ -300,7 +287,7 @@ namespace Android.Widget
         internal void Pick(int position)
         {
             Text = Adapter.Items[position];
-            ItemSelected?.Invoke(this, new AdapterView.ItemSelectedEventArgs(position));
+            ItemSelected?.Invoke(this, new AdapterView.ItemSelectedEventArgs());
         }
     }
 }

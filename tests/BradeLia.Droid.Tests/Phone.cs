@@ -4,7 +4,6 @@ using Common.functions;
 using Data.models.Home;
 using Data.models.Response.User.Retrieve;
 using Data.models.Session;
-using StandIn;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
