@@ -21,7 +21,10 @@ namespace StandIn
             lock (gate) { queue.Enqueue((d, state)); Monitor.PulseAll(gate); }
         }
 
-        public override void OperationStarted() => Interlocked.Increment(ref operations);
+        public override void OperationStarted()
+        {
+            lock (gate) operations++;
+        }
 
         public override void OperationCompleted()
         {
