@@ -40,12 +40,20 @@ namespace BradeLia.Droid.Modules.Utils
         }
 
         /// <summary>
+        /// The e-mail that one-time codes go to: the migrating account's, or the one being registered.
+        /// </summary>
+        public static string OtpEmail(bool migration)
+        {
+            return migration ? DataManager.UserDataMigration?.email : DataManager.AccountInfoResponse?.email;
+        }
+
+        /// <summary>
         /// Sends a one-time code to the e-mail of the account being migrated ("MIGRATION") or
         /// registered; false when the backend refused.
         /// </summary>
         public static async Task<bool> sendMobileOTP(Activity activity, string type, bool showLoading)
         {
-            var email = type == "MIGRATION" ? DataManager.UserDataMigration?.email : DataManager.AccountInfoResponse?.email;
+            var email = OtpEmail(type == "MIGRATION");
             if (showLoading)
             {
                 LoadingDialog.ViewDialogoLoading(activity);

@@ -44,8 +44,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.VerifyCheckI
                 return;
             }
             LoadingDialog.ViewDialogoLoading(activity);
-            var email = DataManager.IsMigratrionProcess ? DataManager.UserDataMigration?.email : DataManager.AccountInfoResponse?.email;
-            var response = await BusinessBase<UserBusinessFacade>.Instance.VerifyOTP(email, code.Trim());
+            var response = await BusinessBase<UserBusinessFacade>.Instance.VerifyOTP(ValidationAndroid.OtpEmail(DataManager.IsMigratrionProcess), code.Trim());
             LoadingDialog.CloseDialogoLoading();
             btnFinish.Enabled = true;
             if (await SSLExceptionManagerCore.RetrieveResponse(response, this))
