@@ -186,6 +186,13 @@ namespace Android.Webkit
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public WebSettings Settings { get; } = new();
         internal string Data = "";
-        public void LoadData(string data, string mimeType, string encoding) => Data = data ?? "";
+
+        /// <summary>
+        /// As on Android, the data is the body of a data: URL: base64 when the encoding says so, else
+        /// URL-encoded, so a '#' ends the page and '%' starts an escape.
+        /// </summary>
+        public void LoadData(string data, string mimeType, string encoding) =>
+            Data = encoding == "base64" ? System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(data))
+                : System.Uri.UnescapeDataString((data ?? "").Split('#')[0]);
     }
 }
