@@ -30,7 +30,7 @@ namespace BradeLia.Droid.Tests
             Assert.False(Phone.Find<EditText>("userIdentificationText").Enabled);
 
             Phone.Tap("termsAndConditionButton");
-            Assert.Contains("Termos e Condições", Phone.Render());
+            Assert.Contains("Termos e Condições  Ao usar o aplicativo, você aceita as regras do serviço.", Phone.Render());
             Phone.Tap("btnConsentAgree");
             Consent("privacyCheck", "btnConsentAgree");
             Phone.Type("txtCheckInPassword", "Luz@2026x");

@@ -1,3 +1,5 @@
+using System;
+using System.Text;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -50,7 +52,8 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Consents
             appBarTitle.Text = consent == "PRIVACY" ? "Política de privacidade" : "Termos e Condições";
             var htmlText = consent == "PRIVACY" ? privacyHTML : termsHTML;
             webView.Settings.JavaScriptEnabled = true;
-            webView.LoadData(htmlText, "text/html; charset=utf-8", "UTF-8");
+            // Sent as base64, so a '#' or '%' in the HTML is not read as part of the data URL.
+            webView.LoadData(Convert.ToBase64String(Encoding.UTF8.GetBytes(htmlText)), "text/html; charset=utf-8", "base64");
 
             disagreeButton.Click += (sender, e) => {
                 BtnDeclineClick(consent);
