@@ -1,3 +1,7 @@
+using Android.Views;
+using Android.Widget;
+using BradeLia.Droid.Modules.Commons.Supply.Adapter;
+using BradeLia.Droid.Modules.Commons.Supply.Component;
 using Common.functions;
 using Data.models.Home;
 using StandIn;
@@ -54,6 +58,35 @@ namespace BradeLia.Droid.Tests
             Start("SuppliesFragment", ("ORIGIN", "SELECT_SUPPLY"));
             Assert.Equal("fragmentSelectSupplies", Phone.Screen);
             Assert.Equal("Instalação: 3001001", Text("sms_number_tv"));
+        }
+
+        [Fact]
+        public void TheCardRunsItsActionOncePerTapHoweverOftenItIsShown()
+        {
+            SignedIn("3001001", "3001002");
+            var card = new PrincipalSupplyComponent(new Android.Content.Context());
+            int taps = 0;
+            card.OnClick(() => taps++);
+            card.ShowSupplyInfo();
+            card.ShowSupplyInfo();
+
+            card.FindViewById<View>(Resource.Id.containerView).PerformClick();
+
+            Assert.Equal(1, taps);
+        }
+
+        [Fact]
+        public void ARecycledRowDropsTheTitleOfTheSupplyItShowedBefore()
+        {
+            EmptyPhone();
+            File.WriteAllText(Path.Combine(Storage.Dir, "preferences.json"), "{\"3001002\": \"Casa da praia\"}");
+            var adapter = new SupplyAdapter(null) { Items = new List<ListaSuministro> { new() { CodigoSuministro = "3001002" }, new() { CodigoSuministro = "3001001" } } };
+            var row = adapter.OnCreateViewHolder(new FrameLayout(new Android.Content.Context()), 0);
+
+            adapter.OnBindViewHolder(row, 0);
+            adapter.OnBindViewHolder(row, 1);
+
+            Assert.Equal("", row.ItemView.FindViewById<TextView>(Resource.Id.sms_supply_address_titulo_tv).Text);
         }
 
         [Fact]

@@ -92,10 +92,14 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Adapter
             {
                 var key = item.CodigoSuministro;
                 // A saved preference under the supply number gives the row's title. Without one,
-                // the title keeps the text left by the last item this recycled holder showed.
+                // the title is emptied, so a recycled holder drops the last item's title.
                 if (Preferences.ContainsKey(key))
                 {
                     supplyAddressTextViewTitulo.Text = Preferences.Get(key, "");
+                }
+                else
+                {
+                    supplyAddressTextViewTitulo.Text = "";
                 }
                 supplyAddressTextView.Text = StringFormat.SetFormatText(item.Direccion);
                 supplyClientNumberTextView.Text = Xamarin.Essentials.Platform.AppContext.GetString(Resource.String.smart_client_client_number, item.CodigoSuministro);

@@ -69,10 +69,13 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Component
         private void ActivateClick()
         {
             this.supplyComponentArrowRightImageView.Visibility = ViewStates.Visible;
-            // Every call adds another handler, so calling ShowSupplyInfo more than once runs the
-            // action that many times per tap.
-            this.supplyComponentLayout.Click += (object c, EventArgs e) => this.actionToExecute();
+            // The handler is taken off before it is added, so calling ShowSupplyInfo more than once
+            // still runs the action once per tap.
+            this.supplyComponentLayout.Click -= OnSupplyClick;
+            this.supplyComponentLayout.Click += OnSupplyClick;
         }
+
+        private void OnSupplyClick(object c, EventArgs e) => this.actionToExecute();
 
         private void SetSupplyContent()
         {
