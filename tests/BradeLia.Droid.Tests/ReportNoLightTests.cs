@@ -55,6 +55,25 @@ namespace BradeLia.Droid.Tests
         }
 
         [Fact]
+        public void TheScreenCanBeLeftWhileTheNewCaseIsQueried()
+        {
+            SignedIn("3003001", "3001001");
+            Start("SuppliesFragment", ("ORIGIN", "PRIVATE_REPORT_NO_LIGHT"));
+            Phone.Pick("fsse_supply_recycler", 0);
+            Phone.Tap("btnMessageDialogConfirm");
+            Phone.Pick("report_no_light_reason", 2);
+            Phone.Type("report_no_light_input_reference", "Portão azul");
+            var sent = System.Diagnostics.Stopwatch.StartNew();
+            double leftAfter = 0;
+            Looper.Main.PostDelayed(() => { leftAfter = sent.Elapsed.TotalSeconds; Phone.Back(); }, 1000, null);
+
+            Phone.Tap("report_no_light_send_submit_button");
+
+            Assert.InRange(leftAfter, 1, 2.5);
+            Assert.Equal("fragmentSelectSupplies", Phone.Screen);
+        }
+
+        [Fact]
         public void GuestCaseCarriesTheGuestsDataAndAnUnknownSupplyFails()
         {
             EmptyPhone();

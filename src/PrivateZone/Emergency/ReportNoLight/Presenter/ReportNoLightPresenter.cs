@@ -211,7 +211,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
 
             if (bindedResponse == null)
             {
-                view.ShowErrorService();
+                view?.ShowErrorService();
                 return;
             }
             if (bindedResponse.Body.CodigoResultado == "00-01")
@@ -234,7 +234,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
                         // screen.
                         if (bindedResponse2.Body.CodigoResultado == "0" && bindedResponse2.Body.ListaSolicitud[0].FechaEsperadaResolucion != null)
                         {
-                            view.ShowFinishProcess(
+                            view?.ShowFinishProcess(
                                 context.GetString(Resource.String.report_no_light_success_title),
                                 bindedResponse2.Body.ListaSolicitud[0].FechaEsperadaResolucion,
                                 context.GetString(Resource.String.report_no_light_success_case_number, caseNumber)
@@ -242,7 +242,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
                         }
                         else
                         {
-                            view.ShowFinishProcess(
+                            view?.ShowFinishProcess(
                                 context.GetString(Resource.String.report_no_light_failure_title),
                                 context.GetString(Resource.String.report_no_light_failure_message),
                                 string.IsNullOrEmpty(caseNumber) ? string.Empty : context.GetString(Resource.String.report_no_light_success_case_number, caseNumber)
@@ -251,7 +251,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
                     }
                     else
                     {
-                        view.ShowFinishProcess(
+                        view?.ShowFinishProcess(
                             context.GetString(Resource.String.report_no_light_failure_title),
                             context.GetString(Resource.String.report_no_light_failure_message),
                             string.IsNullOrEmpty(caseNumber) ? string.Empty : context.GetString(Resource.String.report_no_light_success_case_number, caseNumber)
@@ -261,7 +261,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
             }
             else if (bindedResponse.Body.CodigoResultado == "00-02")
             {
-                view.ShowFinishProcess(
+                view?.ShowFinishProcess(
                     context.GetString(Resource.String.report_no_light_failure_title_server),
                     context.GetString(Resource.String.report_no_light_failure_message_server),
                     string.Empty
@@ -269,7 +269,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
             }
             else if (bindedResponse.Body.CodigoResultado == "00-03")
             {
-                view.ShowFinishProcess(
+                view?.ShowFinishProcess(
                     context.GetString(Resource.String.report_no_light_success_title_2),
                     context.GetString(Resource.String.report_no_light_success_message_2),
                     string.Empty
@@ -299,7 +299,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
                 {
                     date = context.GetString(Resource.String.valid_date_emergency_error);
                 } 
-                view.ShowFinishProcess(
+                view?.ShowFinishProcess(
                     context.GetString(Resource.String.service_problems_electric_light_success),
                     date,
                     string.Empty
@@ -307,7 +307,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
             }
             else
             {
-                view.ShowErrorService();
+                view?.ShowErrorService();
             }
         }
 
@@ -321,9 +321,8 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
             Data.services.Result.ServiceResponse finalResponse;
             do
             {
-                // Thread.Sleep blocks the calling thread for the full wait instead of yielding, so
-                // up to fifteen seconds of blocking.
-                Thread.Sleep(3000);
+                // The wait yields the main thread, so the screen keeps answering while it polls.
+                await Task.Delay(3000);
                 finalResponse = await CaseBusinessFacade.Instance.GetRequestsBR_RIO(caseNumber);
 
                 if (!(finalResponse.ResponseBody is CaseRetrieveResponseBR_RIO bindedResponse))
