@@ -60,6 +60,19 @@ namespace BradeLia.Droid.Tests
         }
 
         [Fact]
+        public void AFailureOnTheWayShowsTheErrorAndLetsTheUserTryAgain()
+        {
+            Migrating("ana.app@oldmail.example", "APP", "tk-ana-app", "ana@example.com", "52998224725");
+            DataManager.UserDataMigration = null;
+
+            Enter("App@4567");
+
+            Assert.Equal("Não foi possível concluir. Tente mais tarde.", Text("tvMessageDialogTitle"));
+            Phone.Tap("btnMessageDialogConfirm");
+            Assert.True(Phone.Find<Button>("btnReverseEnter").Enabled);
+        }
+
+        [Fact]
         public void ForgotPasswordOpensTheResetPage()
         {
             Migrating("ana.app@oldmail.example", "APP", "tk-ana-app", "ana@example.com", "52998224725");

@@ -10,6 +10,7 @@ using Data.models.Request.User.Retrieve;
 using Data.models.Response.User.Create;
 using Data.models.Response.User.Retrieve;
 using Data.models.Session;
+using Data.services.Result;
 using BradeLia.Droid.Modules.Core;
 using BradeLia.Droid.Modules.PublicZone.ReverseMerge.IView;
 using BradeLia.Droid.Modules.SSLExceptionManager;
@@ -74,8 +75,8 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
         }
 
         /// <summary>
-        /// async void because it is wired straight to a click handler; exceptions thrown inside are
-        /// not observed by any caller.
+        /// async void because it is wired straight to a click handler, so the request's exceptions
+        /// are caught here.
         /// </summary>
         public async void ClickToRegisterNext(Activity activity, Button btnCompletionNext, EditText txtReversePassword)
         {
@@ -86,7 +87,16 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
             // The typed password is kept in shared state before the call, so it is stored even
             // when the service fails or the device is offline.
             DataManager.UniqueIDAccount.password = txtReversePassword.Text;
-            await ReverseMergeService(activity, txtReversePassword);
+            try
+            {
+                await ReverseMergeService(activity, txtReversePassword);
+            }
+            catch (Exception)
+            {
+                // A call or an answer that fails on the way shows the generic error, and the
+                // loading dialog still closes.
+                ValidationAndroid.ShowErrorMessage(new ServiceResponse(), activity);
+            }
             LoadingDialog.CloseDialogoLoading();
             btnCompletionNext.Enabled = true;
         }
