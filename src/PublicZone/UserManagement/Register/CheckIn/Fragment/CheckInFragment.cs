@@ -267,12 +267,16 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
                     if(!cliente.Nombre.IsNullOrEmpty()){
                         // The first two space-separated words of Nombre become first name and
                         // surname, each lower-cased and then given an upper-case initial. For
-                        // example, "MARIA SILVA SOUZA" gives "Maria" and "Silva".
+                        // example, "MARIA SILVA SOUZA" gives "Maria" and "Silva"; a single word
+                        // leaves the surname for the user.
                         this.txtCheckInFirstName.Text = cliente.Nombre.Split(" ")[0].ToLower();
                         this.txtCheckInFirstName.Text = Char.ToUpper(this.txtCheckInFirstName.Text[0]) + this.txtCheckInFirstName.Text.Substring(1);
 
-                        this.txtCheckInFirstSurname.Text = cliente.Nombre.Split(" ")[1].ToLower();
-                        this.txtCheckInFirstSurname.Text = Char.ToUpper(this.txtCheckInFirstSurname.Text[0]) + this.txtCheckInFirstSurname.Text.Substring(1);
+                        if (cliente.Nombre.Split(" ").Length > 1)
+                        {
+                            this.txtCheckInFirstSurname.Text = cliente.Nombre.Split(" ")[1].ToLower();
+                            this.txtCheckInFirstSurname.Text = Char.ToUpper(this.txtCheckInFirstSurname.Text[0]) + this.txtCheckInFirstSurname.Text.Substring(1);
+                        }
                     }
                     if(!cliente.Email.IsNullOrEmpty()){
                         this.txtCheckInEmail.Text = cliente.Email;

@@ -55,6 +55,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.VerifyCheckI
         protected Bundle bundle = new Bundle();
 
         private long mLastClickTime = 0;
+        private bool isDestroyed = false;
         public VerifyCheckInFragment() { }
 
         public override int ProvideLayoutId()
@@ -189,6 +190,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.VerifyCheckI
         {
             // The timer is stopped before base teardown so it no longer updates a view that is
             // gone.
+            isDestroyed = true;
             timerManager.endCountDown();
             base.OnDestroy();
         }
@@ -196,8 +198,9 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.VerifyCheckI
         public async void reSendOtp(string tag)
         {
             // The timer restarts only after the send has finished, so the five minutes count from
-            // the new code.
+            // the new code; a screen destroyed meanwhile keeps its timer stopped.
             await ValidationAndroid.sendMobileOTP(Activity, tag, true);
+            if (isDestroyed) return;
             timerManager.endCountDown();
             timerManager.Countdown();
             timerManager.onTime = true;
@@ -216,8 +219,8 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.VerifyCheckI
 
 
         /// <summary>
-        /// Sends the registration stepOK analytics data, but the screen name used is the step2 one,
-        /// not the copyPageName value.
+        /// Sends the registration stepOK analytics data under the stepOK screen name, as in
+        /// copyPageName.
         /// </summary>
         private void AdobeTrackRegisterStepOk()
         {
@@ -240,7 +243,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.VerifyCheckI
             data.Add("processStepNumber", "OK");
             data.Add("processEngagement", "");
 
-            AdobeHelper.TrackScreen("app:br:prelogin-home:registration:step2", data);
+            AdobeHelper.TrackScreen("app:br:prelogin-home:registration:stepOK", data);
 
         }
 
