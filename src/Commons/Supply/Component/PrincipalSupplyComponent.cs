@@ -60,10 +60,10 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Component
         /// Only records the action. Because Init already ran in the constructor, the click is wired
         /// only when ShowSupplyInfo runs afterwards.
         /// </summary>
-        public void OnClick(Action ActionOnClick)
+        public void OnClick(Action actionOnClick)
         {
             this.isClickeable = true;
-            this.actionToExecute = ActionOnClick;
+            this.actionToExecute = actionOnClick;
         }
 
         private void ActivateClick()

@@ -370,10 +370,10 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Fragment
         private void NavigateToAutomaticDebitRegistration()
         {
             // The stored flag decides whether the info step or the registration form opens first.
-            bool ShowInfo = Xamarin.Essentials.Preferences.Get("AUTOMATIC_DEBIT_SHOW_INFO", false);
-            var nacId = ShowInfo ? Resource.Id.action_subscription_confirmation : Resource.Id.action_success_select_to_automatic_debit_registration;
+            bool showInfo = Xamarin.Essentials.Preferences.Get("AUTOMATIC_DEBIT_SHOW_INFO", false);
+            var actionId = showInfo ? Resource.Id.action_subscription_confirmation : Resource.Id.action_success_select_to_automatic_debit_registration;
 
-            Navigate(nacId)
+            Navigate(actionId)
                 .SetAnimation(NavigationAnims.AnimType.DEFAULT)
                 .SetPopUpTo(Resource.Id.fragmentSelectSupplies, true)
                 .Execute();

@@ -73,8 +73,8 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Presenter
 
             // .Result blocks until the check is done; when the manager stops the process, it has
             // already handled the SSL case.
-            var ShouldStopProcess = SSLExceptionManagerCore.RetrieveResponse(serviceResponse, this).Result;
-            if (ShouldStopProcess)
+            var shouldStopProcess = SSLExceptionManagerCore.RetrieveResponse(serviceResponse, this).Result;
+            if (shouldStopProcess)
                 return;
 
             if (serviceResponse.Success)

@@ -72,11 +72,11 @@ namespace BradeLia.Droid.Modules.PrivateZone.HistoricalConsumption.Adapter
         /// </summary>
         private string  GetReference(string month, string anio)
         {
-                if (int.TryParse(month, out var date1))
+                if (int.TryParse(month, out var monthNumber))
                 {
                     // Pads single-digit months, e.g. "3" becomes "03", so the date string parses
                     // in the expected shape; "03" already has two characters and is left as is.
-                    if (int.Parse(month) < 10 && month.Length == 1)
+                    if (monthNumber < 10 && month.Length == 1)
                     {
                         month = "0" + month;
                     }

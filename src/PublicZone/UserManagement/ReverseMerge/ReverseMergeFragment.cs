@@ -22,7 +22,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
     {
         private Button btnReverseEnter;
         private Button btnReverseRecoverPassword;
-        private LinearLayout llCompletionContinue;
+        private LinearLayout llReverse;
         private LinearLayout llBtnBack;
         private EditText txtReversePassword;
         private TextInputLayout tilReverseUser;
@@ -55,7 +55,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
         {
             btnReverseEnter = view.FindViewById<Button>(Resource.Id.btnReverseEnter);
             btnReverseRecoverPassword = view.FindViewById<Button>(Resource.Id.btnReverseRecoverPassword);
-            llCompletionContinue = view.FindViewById<LinearLayout>(Resource.Id.llReverse);
+            llReverse = view.FindViewById<LinearLayout>(Resource.Id.llReverse);
             llBtnBack = view.FindViewById<LinearLayout>(Resource.Id.llBtnBack);
             txtReverseUser = view.FindViewById<TextView>(Resource.Id.txtReverseUser);
             txtReversePassword = view.FindViewById<EditText>(Resource.Id.txtReversePassword);

@@ -78,11 +78,11 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
         /// async void because it is wired straight to a click handler, so the request's exceptions
         /// are caught here.
         /// </summary>
-        public async void ClickToRegisterNext(Activity activity, Button btnCompletionNext, EditText txtReversePassword)
+        public async void ClickToRegisterNext(Activity activity, Button btnReverseEnter, EditText txtReversePassword)
         {
             // The button stays disabled while the request runs, so repeated taps cannot send the
             // merge twice.
-            btnCompletionNext.Enabled = false;
+            btnReverseEnter.Enabled = false;
             LoadingDialog.ViewDialogoLoading(activity);
             // The typed password is kept in shared state before the call, so it is stored even
             // when the service fails or the device is offline.
@@ -98,7 +98,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.ReverseMerge
                 ValidationAndroid.ShowErrorMessage(new ServiceResponse(), activity);
             }
             LoadingDialog.CloseDialogoLoading();
-            btnCompletionNext.Enabled = true;
+            btnReverseEnter.Enabled = true;
         }
 
         #region [ SERVICES ]

@@ -159,9 +159,9 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Fragment
                 SetSupplyNumber();
             }
 
-            ArrayAdapter DropdownAdapter = ArrayAdapter.CreateFromResource(Context, Resource.Array.no_light_report_reasons, Resource.Layout.dropdown_menu_popup_item);
-            DropdownAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            report_no_light_reason.Adapter = DropdownAdapter;
+            ArrayAdapter dropdownAdapter = ArrayAdapter.CreateFromResource(Context, Resource.Array.no_light_report_reasons, Resource.Layout.dropdown_menu_popup_item);
+            dropdownAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            report_no_light_reason.Adapter = dropdownAdapter;
             // A threshold of 100 typed characters keeps the list from filtering while typing, so
             // the field behaves as a plain dropdown.
             report_no_light_reason.Threshold = 100;

@@ -225,18 +225,18 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
                     // Polls the created case to obtain the expected resolution date shown on the
                     // success screen.
                     var getConsultaCaso = await GetConsultaCaso(caseNumber);
-                    var bindedResponse2 = getConsultaCaso.ResponseBody as CaseRetrieveResponseBR_RIO;
+                    var caseRetrieveResponse = getConsultaCaso.ResponseBody as CaseRetrieveResponseBR_RIO;
 
-                    if (bindedResponse2 != null)
+                    if (caseRetrieveResponse != null)
                     {
                         // Success text only when the case query returns "0" and the first request
                         // has an expected date; the case number is still shown on the failure
                         // screen.
-                        if (bindedResponse2.Body.CodigoResultado == "0" && bindedResponse2.Body.ListaSolicitud[0].FechaEsperadaResolucion != null)
+                        if (caseRetrieveResponse.Body.CodigoResultado == "0" && caseRetrieveResponse.Body.ListaSolicitud[0].FechaEsperadaResolucion != null)
                         {
                             view?.ShowFinishProcess(
                                 context.GetString(Resource.String.report_no_light_success_title),
-                                bindedResponse2.Body.ListaSolicitud[0].FechaEsperadaResolucion,
+                                caseRetrieveResponse.Body.ListaSolicitud[0].FechaEsperadaResolucion,
                                 context.GetString(Resource.String.report_no_light_success_case_number, caseNumber)
                             );
                         }

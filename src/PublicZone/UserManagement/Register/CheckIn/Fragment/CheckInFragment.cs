@@ -295,10 +295,10 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
                     bool phoneAssigned = false;
                     if(!phonePrimaryWithoutPrefix.IsNullOrEmpty())
                     {
-                        char firstCharAux = phonePrimaryWithoutPrefix.First();
+                        char firstCharPrimary = phonePrimaryWithoutPrefix.First();
                         // The number is used only when the part after the area code starts with
                         // '9'; otherwise the secondary phone is tried under the same rule.
-                        if (firstCharAux.Equals('9'))
+                        if (firstCharPrimary.Equals('9'))
                         {
                             this.txtCheckInPhoneDDD.Text = phonePrimary;
                             this.txtCheckInPhone.Text = phonePrimaryWithoutPrefix;
@@ -424,25 +424,25 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
             checkInPresenter.TxtCheckInPasswordValidate(Activity, txtCheckInPassword.Text, tilCheckInPassword, txtCheckInPasswordCharacters, txtCheckInPasswordCharacters2, txtCheckInPasswordCharacters3, txtCheckInPasswordCharacters4, txtCheckInPasswordCharacters5, imgCheckInPasswordCharacters, imgCheckInPasswordCharacters2, imgCheckInPasswordCharacters3, imgCheckInPasswordCharacters4, imgCheckInPasswordCharacters5);
         }
 
-        private void LoadUserIdentificationSpinner(MaterialSpinner Spinner){
+        private void LoadUserIdentificationSpinner(MaterialSpinner spinner){
             var adapter = ArrayAdapter.CreateFromResource(Activity, BradeLia.Droid.Resource.Array.opcionesIdentificationUser, Android.Resource.Layout.SimpleSpinnerItem);
             adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            Spinner.Adapter = adapter;
-            Spinner.SetPaddingSafe(0, 0, 0, 0);
+            spinner.Adapter = adapter;
+            spinner.SetPaddingSafe(0, 0, 0, 0);
             // Index 0 is the default identification type from the opcionesIdentificationUser
             // array.
-            Spinner.SetSelection(0);
+            spinner.SetSelection(0);
         }
 
-        private void LoadPhoneIdentificationSpinner(MaterialSpinner Spinner)
+        private void LoadPhoneIdentificationSpinner(MaterialSpinner spinner)
         {
             var adapter = ArrayAdapter.CreateFromResource(Activity, BradeLia.Droid.Resource.Array.opcionesIdentificationPhone, Android.Resource.Layout.SimpleSpinnerItem);
             adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            Spinner.Adapter = adapter;
-            Spinner.SetPaddingSafe(0, 0, 0, 0);
+            spinner.Adapter = adapter;
+            spinner.SetPaddingSafe(0, 0, 0, 0);
             // Index 1 is selected at start, and the area-code field and the example are shown to
             // match that option before any ItemSelected event.
-            Spinner.SetSelection(1);
+            spinner.SetSelection(1);
             txtCheckInPhoneDDD.Visibility = ViewStates.Visible;
             numberPhoneExample.Visibility = ViewStates.Visible;
 
