@@ -136,8 +136,8 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Component
             // Ties the number's top and bottom to the container, so it is centred vertically.
             var constraintSet = new ConstraintSet();
             constraintSet.Clone(this.containerlayout);
-            constraintSet.Connect(Resource.Id.clientTextView, (int)ConstraintSet.Top, Resource.Id.principal_supply_container, (int)ConstraintSet.Top, 0);
-            constraintSet.Connect(Resource.Id.clientTextView, (int)ConstraintSet.Bottom, Resource.Id.principal_supply_container, (int)ConstraintSet.Bottom, 0);
+            constraintSet.Connect(Resource.Id.clientTextView, ConstraintSet.Top, Resource.Id.principal_supply_container, ConstraintSet.Top, 0);
+            constraintSet.Connect(Resource.Id.clientTextView, ConstraintSet.Bottom, Resource.Id.principal_supply_container, ConstraintSet.Bottom, 0);
             constraintSet.ApplyTo(this.containerlayout);
         }
 

@@ -130,11 +130,9 @@ namespace BradeLia.Droid.Modules.Commons.Supply.Presenter
             {
                 return listSupplies;
             }
-            var filteredList = new List<ListaSuministro>();
-
             // Keeps the first entry for each supply number and keeps the order in which the
             // numbers first appear.
-            filteredList = listSupplies.GroupBy(x => x.CodigoSuministro)
+            var filteredList = listSupplies.GroupBy(x => x.CodigoSuministro)
               .Select(x => x.FirstOrDefault())
               .ToList();
 

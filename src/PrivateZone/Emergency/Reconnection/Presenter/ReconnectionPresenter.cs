@@ -70,7 +70,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.Reconnection.Presenter
                         switch (body.EstadoSuministro)
                         {
                             case "0":
-                                View?.NavigateToFinishProcess(ReconnectionPaymentConfiguration(66));
+                                View?.NavigateToFinishProcess(ReconnectionPaymentConfiguration((int)ReconnectionStatusCode.NOT_DELIVERED));
                                 break;
                             case "1":
                                 View?.ShowReconnectionData();
@@ -190,14 +190,14 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.Reconnection.Presenter
         /// </summary>
         private static ReconnectionConfig ReconnectionPaymentConfiguration(int statusCode, string caseNumber = "")
         {
-            var title = /*TITLE*/ statusCode switch
+            var title = statusCode switch
             {
                 (int)ReconnectionStatusCode.EXECUTE => Platform.AppContext.GetString(Resource.String.reconnection_info_title_1),
                 (int)ReconnectionStatusCode.VALIDATE => Platform.AppContext.GetString(Resource.String.reconnection_info_title_2),
                 (int)ReconnectionStatusCode.NOT_DELIVERED => Platform.AppContext.GetString(Resource.String.reconnection_info_title_3),
                 _ => throw new ArgumentOutOfRangeException(nameof(statusCode), statusCode, null)
             };
-            var body = /*BODY*/ statusCode switch
+            var body = statusCode switch
             {
                 (int)ReconnectionStatusCode.EXECUTE => Platform.AppContext.GetString(Resource.String.reconnection_info_subtitle_1),
                 (int)ReconnectionStatusCode.VALIDATE => Platform.AppContext.GetString(Resource.String.reconnection_info_subtitle_2),

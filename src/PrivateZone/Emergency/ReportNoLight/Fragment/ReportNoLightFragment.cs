@@ -152,7 +152,7 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Fragment
         }
         private void SetTexts()
         {
-            customtoolbar.SetTitle($"{Resources.GetString(Resource.String.report_no_light_input_label1)}");
+            customtoolbar.SetTitle(Resources.GetString(Resource.String.report_no_light_input_label1));
 
             if (isPublic)
             {

@@ -67,7 +67,6 @@ namespace BradeLia.Droid.Modules.PrivateZone.Emergency.ReportNoLight.Presenter
         private string GetCodeReason()
         {
             var reasons = view?.GetReasonsTexts();
-            var selectedReason = view?.GetReasonSelected();
 
             var reasonsCode = SUB_REASON_ARRAY;
 

@@ -85,7 +85,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
 
             // The event is tracked only when the previous screen passed a non-empty
             // ADOBE_TRANSACTION value.
-            if (!string.IsNullOrEmpty(((Android.OS.Bundle)Arguments).GetString("ADOBE_TRANSACTION"))) {
+            if (!string.IsNullOrEmpty(Arguments.GetString("ADOBE_TRANSACTION"))) {
                 AdobeHelper.TrackEvent(true,Arguments.GetString("ADOBE_TRANSACTION"));
             }
         }
@@ -289,7 +289,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
                     // area code and "987654321" for the number.
                     if(!cliente.TelefonoPreferente.IsNullOrEmpty() && cliente.TelefonoPreferente.Length > 10)
                     {
-                        phonePrimary = cliente.TelefonoPreferente.Substring(0,2).ToString();
+                        phonePrimary = cliente.TelefonoPreferente.Substring(0,2);
                         phonePrimaryWithoutPrefix = cliente.TelefonoPreferente.Substring(2);
                     }
                     bool phoneAssigned = false;
@@ -313,7 +313,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
                         var phoneSecondaryWithoutPrefix = "";
                         if (!cliente.TelefonoSecundario.IsNullOrEmpty() && cliente.TelefonoSecundario.Length > 10)
                         {
-                            phoneSecondary = cliente.TelefonoSecundario.Substring(0, 2).ToString();
+                            phoneSecondary = cliente.TelefonoSecundario.Substring(0, 2);
                             phoneSecondaryWithoutPrefix = cliente.TelefonoSecundario.Substring(2);
                         }
                         if (!phoneSecondaryWithoutPrefix.IsNullOrEmpty())
@@ -360,13 +360,13 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
             switch(consentType)
             {
                 case ("TERMS"):
-                    // -1 is Android's Result.Ok, so the box is ticked only when the consent screen
-                    // reports acceptance; any other result clears it even if it was ticked before.
-                    termsAndConditionCheck.Checked = resultCode == -1;
+                    // The box is ticked only when the consent screen reports acceptance; any other
+                    // result clears it even if it was ticked before.
+                    termsAndConditionCheck.Checked = resultCode == (int)Result.Ok;
                 break;
 
                 case ("PRIVACY"):
-                    privacyCheck.Checked = resultCode == -1;
+                    privacyCheck.Checked = resultCode == (int)Result.Ok;
                 break;
             }
 
@@ -409,7 +409,7 @@ namespace BradeLia.Droid.Modules.PublicZone.UserManagement.Register.CheckIn.Frag
             );
 
             //Mensagem de erro ao digitar email bloqueada
-            if (this.BlockedAddress((txtCheckInEmail.Text)))
+            if (this.BlockedAddress(txtCheckInEmail.Text))
             {
                 string message = CommonsConstantsBR_RIO.MESSAGE_RECOVER_PASS_WRONG_USERNAME;
                 tilCheckInEmail.Error = message;
